@@ -1,0 +1,31 @@
+using UnityEngine;
+
+
+using PRIDALIN;
+
+[RequireComponent(typeof(BoxCollider))]
+public class DragOxygenMask : MonoBehaviour
+{
+	private Vector3 screenPoint;
+
+	private Vector3 offset;
+
+	public AudioClip Fx_TapSound;
+
+	private void OnMouseDown()
+	{
+		if (InputX.enabled)
+		{
+			SoundManager._Instance.PlayExtraForceWithoutForce(Fx_TapSound);
+			screenPoint = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
+			offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z));
+		}
+	}
+
+	private void OnMouseDrag()
+	{
+		Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z);
+		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
+		base.transform.position = position2;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class qwe : MonoBehaviour
+{
+	public float speed;
+	public bool PetrolTankFull;
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (PetrolTankFull) {
+			transform.Rotate (0, 0, speed);
+		}
+	}
+}
