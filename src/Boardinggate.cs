@@ -1,4 +1,4 @@
-using AIS;
+using PRIDALIN;
 using DG.Tweening;
 using System;
 using System.Collections;
@@ -93,7 +93,7 @@ public class Boardinggate : MonoBehaviour
 
 	private int currentchar;
 
-	public AISAnimationCurve ac;
+	public PRIDALINAnimationCurve ac;
 
 	private void Awake()
 	{

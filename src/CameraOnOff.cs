@@ -1,4 +1,4 @@
-using AIS;
+using PRIDALIN;
 using UnityEngine;
 public class CameraOnOff : MonoBehaviour
 {
@@ -8,7 +8,7 @@ public class CameraOnOff : MonoBehaviour
 
 	public Transform Pos2;
 
-	public AISAnimationCurve Ac;
+	public PRIDALINAnimationCurve Ac;
 
 	public static int cnt;
 

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AIS;
+using PRIDALIN;
 using DG.Tweening;
-using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class Dailpad : MonoBehaviour {
 

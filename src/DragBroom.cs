@@ -1,4 +1,4 @@
-using AIS;
+using PRIDALIN;
 using UnityEngine;
 [RequireComponent(typeof(BoxCollider))]
 public class DragBroom : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using AIS;
+using PRIDALIN;
 [RequireComponent(typeof(BoxCollider))]
 public class DragCoins : MonoBehaviour
 {

@@ -1,6 +1,5 @@
-using AIS;
+using PRIDALIN;
 using UnityEngine;
-using UnityEngine.UI;
 
 [RequireComponent(typeof(BoxCollider))]
 public class FoodDrag : MonoBehaviour

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AIS;
+using PRIDALIN;
 
 public class JustEyeBlink : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class JustEyeBlink : MonoBehaviour
     public int EyeIndex;
     public Transform Tx;
 
-    public AISAnimationCurve ac;
+    public PRIDALINAnimationCurve ac;
     public float speed;
 
     void OnEnable()

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using PRIDALIN;
 
 public class SecurityChekupStart : MonoBehaviour
@@ -470,6 +468,11 @@ public class SecurityChekupStart : MonoBehaviour
 
 
 
+
+    void Action_SecurityButton()
+    {
+        StartCoroutine(SecurityButtonPress());
+    }
 
     public IEnumerator SecurityButtonPress()
     {

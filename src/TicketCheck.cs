@@ -95,8 +95,8 @@ public class TicketCheck : MonoBehaviour
 	}
 
 	void Update(){
-		if (AIS.InputX.GetMouseButtonDown (0) && !raycaster) {
-			Ray ray = ticketCam.ScreenPointToRay (AIS.InputX.mousePosition);
+		if (PRIDALIN.InputX.GetMouseButtonDown (0) && !raycaster) {
+			Ray ray = ticketCam.ScreenPointToRay (PRIDALIN.InputX.mousePosition);
 			if (Physics.Raycast (ray, out hit_char, 10, charlayer)) {
 
 				if (hit_char.collider.name.Equals ("Father_lowpoly")) {
@@ -161,7 +161,7 @@ public class TicketCheck : MonoBehaviour
 
 				StartCoroutine (StampingThePassport (Stamp_general));
 
-				AIS.InputX.enabled = false;
+				PRIDALIN.InputX.enabled = false;
 				for (int i = 0; i < stampSript.Length; i++) {
 					stampSript [i].enabled = false;
 					stampSript [i].gameObject.GetComponent<Collider> ().enabled = false;
@@ -173,7 +173,7 @@ public class TicketCheck : MonoBehaviour
 
 
 	IEnumerator FatherCharacterWalkingRoutine(){
-		AIS.InputX.enabled = false;
+		PRIDALIN.InputX.enabled = false;
 		FatherController.SetBool ("IsIdle", false);
 		FatherController.SetBool ("IsWalk", true);
 
@@ -195,7 +195,7 @@ public class TicketCheck : MonoBehaviour
 
 		FatherObjectTransform.DORotate (new Vector3 (0, 180, 0), 1.0f, RotateMode.Fast);
 
-		AIS.InputX.enabled = true;
+		PRIDALIN.InputX.enabled = true;
 
 		yield return new WaitForEndOfFrame ();
 		CheckThePosition (hit_char.collider.transform);
@@ -208,7 +208,7 @@ public class TicketCheck : MonoBehaviour
 
 
 	IEnumerator MotherCharacterWalkingRoutine(){
-		AIS.InputX.enabled = false;
+		PRIDALIN.InputX.enabled = false;
 		MotherController.SetBool ("IsIdle", false);
 		MotherController.SetBool ("IsWalk", true);
 
@@ -230,7 +230,7 @@ public class TicketCheck : MonoBehaviour
 
 		MotherObjectTransform.DORotate (new Vector3 (0, 180, 0), 1.0f, RotateMode.Fast);
 
-		AIS.InputX.enabled = true;
+		PRIDALIN.InputX.enabled = true;
 
 		yield return new WaitForEndOfFrame ();
 		CheckThePosition (hit_char.collider.transform);
@@ -243,7 +243,7 @@ public class TicketCheck : MonoBehaviour
 		
 
 	IEnumerator GrandFatherCharacterWalkingRoutine(){
-		AIS.InputX.enabled = false;
+		PRIDALIN.InputX.enabled = false;
 		GrandFatherController.SetBool ("IsIdle", false);
 		GrandFatherController.SetBool ("IsWalk", true);
 
@@ -265,7 +265,7 @@ public class TicketCheck : MonoBehaviour
 
 		GrandFatherObjectTransform.DORotate (new Vector3 (0, 180, 0), 1.0f, RotateMode.Fast);
 
-		AIS.InputX.enabled = true;
+		PRIDALIN.InputX.enabled = true;
 
 		yield return new WaitForEndOfFrame ();
 		CheckThePosition (hit_char.collider.transform);
@@ -411,7 +411,7 @@ public class TicketCheck : MonoBehaviour
 		T.DOLocalMove (StampReturnPosition, 1.0f, false);
 			
 
-		AIS.InputX.enabled = true;
+		PRIDALIN.InputX.enabled = true;
 
 		yield return new WaitForSeconds (1.5f);
 		if (ActiveFather) {

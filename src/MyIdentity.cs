@@ -1,0 +1,9 @@
+public enum MyIdentity
+{
+	Father,
+	Boy,
+	Mother,
+	Girl,
+	GrandMother,
+	GrandFather
+}
