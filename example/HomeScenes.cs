@@ -82,6 +82,10 @@ public static class HomeScenes
 		ui.BG.AddComponent<MeshRenderer>().sharedMaterial = new Material("BG");
 		ui.BG.AddComponent<BoxCollider>().size = new Vector3(20, 12, 0.1f);
 		ui.Title = Make("Title", t, new Vector3(0, 2.16f, 6)).transform;
+		ui.Title.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material("Title");
+		MyLanguage title = ui.Title.gameObject.AddComponent<MyLanguage>();
+		title.tEnglish = new Texture2D(256, 64) { name = "tEnglish" };
+		title.tFranch = new Texture2D(256, 64) { name = "tFranch" };
 		ui.PlayButton = Button("Play", t, new Vector3(-0.3f, -1.53f, 6.2f), root).transform;
 		ui.ExtraUiCompnant = Make("ExtraUiCompnant", t, Vector3.zero).transform;
 		ui.DummyColider = Make("DummyColider", t, new Vector3(0, 0, 5));
