@@ -44,7 +44,7 @@ public static class World
 		Tap("Play");
 		Engine.Run(4.5f);
 		Tap("Level" + number);
-		Engine.Run(0.5f);
+		Engine.Run(0.1f);
 	}
 
 	public static void Run(float seconds) { Engine.Run(seconds); }
@@ -52,7 +52,7 @@ public static class World
 	public static Vector3 ScreenPoint(GameObject g)
 	{
 		Collider c = g.GetComponent<Collider>();
-		return Camera.main.WorldToScreenPoint(c != null ? c.bounds.center : g.transform.position);
+		return UnityEngine.Camera.main.WorldToScreenPoint(c != null ? c.bounds.center : g.transform.position);
 	}
 
 	public static void Tap(string name) { Tap(GameObject.Find(name)); }
@@ -91,4 +91,48 @@ public static class World
 	}
 
 	public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+	public static GameObject Make(string name, Vector3 position, Transform parent = null)
+	{
+		GameObject g = new GameObject(name);
+		if (parent != null) g.transform.SetParent(parent, false);
+		g.transform.position = position;
+		return g;
+	}
+
+	public static T Add<T>(string name, Vector3 position, Transform parent = null) where T : Component
+	{
+		return Make(name, position, parent).AddComponent<T>();
+	}
+
+	// A walking character: an Animator and a NavMeshAgent at 1 unit a second.
+	public static NavMeshAgent Walker(string name, Vector3 position, bool active = true)
+	{
+		GameObject g = Make(name, position);
+		g.AddComponent<Animator>();
+		NavMeshAgent agent = g.AddComponent<NavMeshAgent>();
+		agent.speed = 1f;
+		g.SetActive(active);
+		return agent;
+	}
+
+	public static GameObject Camera(string name, Vector3 position, bool main = true)
+	{
+		GameObject g = Make(name, position);
+		if (main) g.tag = "MainCamera";
+		g.AddComponent<UnityEngine.Camera>();
+		return g;
+	}
+
+	// The sounds a scene gives a script: each empty clip field, and each empty clip list (four clips), get clips named after them.
+	public static T Sounds<T>(T script)
+	{
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.FieldType == typeof(AudioClip) && f.GetValue(script) == null) f.SetValue(script, HomeScenes.Clip(f.Name));
+			if (f.FieldType == typeof(AudioClip[]) && f.GetValue(script) == null)
+				f.SetValue(script, Array.ConvertAll(new int[4], i => HomeScenes.Clip(f.Name)));
+		}
+		return script;
+	}
 }
