@@ -49,6 +49,14 @@ public static class World
 
 	public static void Run(float seconds) { Engine.Run(seconds); }
 
+	// Steps frames until the condition holds; false if it did not within the time.
+	public static bool RunUntil(Func<bool> condition, float seconds)
+	{
+		for (float end = Time.time + seconds; !condition(); Engine.Step())
+			if (Time.time > end) return false;
+		return true;
+	}
+
 	public static Vector3 ScreenPoint(GameObject g)
 	{
 		Collider c = g.GetComponent<Collider>();
