@@ -132,14 +132,14 @@ public static class World
 		return g;
 	}
 
-	// The sounds a scene gives a script: each empty clip field, and each empty clip list (four clips), get clips named after them.
+	// The sounds a scene gives a script: each empty clip field, and each empty clip list (five clips), get clips named after them.
 	public static T Sounds<T>(T script)
 	{
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
 			if (f.FieldType == typeof(AudioClip) && f.GetValue(script) == null) f.SetValue(script, HomeScenes.Clip(f.Name));
 			if (f.FieldType == typeof(AudioClip[]) && f.GetValue(script) == null)
-				f.SetValue(script, Array.ConvertAll(new int[4], i => HomeScenes.Clip(f.Name)));
+				f.SetValue(script, Array.ConvertAll(new int[5], i => HomeScenes.Clip(f.Name)));
 		}
 		return script;
 	}
