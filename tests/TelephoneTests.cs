@@ -69,9 +69,9 @@ public class TelephoneTests
 		string[] keys = { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine" };
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject key = World.Add<BoxCollider>(keys[i], new Vector3(1.03f + i % 5 * 0.025f, 0.78f + i / 5 * 0.03f, 3.15f), pad.numbers.transform).gameObject;
+			GameObject key = HomeScenes.Button(keys[i], pad.numbers.transform, Vector3.zero, walk.gameObject);
+			key.transform.position = new Vector3(1.03f + i % 5 * 0.025f, 0.78f + i / 5 * 0.03f, 3.15f);
 			key.GetComponent<BoxCollider>().size = new Vector3(0.02f, 0.02f, 0.01f);
-			key.AddComponent<BTN>().Button_Reference = walk.gameObject;
 		}
 	}
 
