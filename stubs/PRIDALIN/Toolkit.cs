@@ -39,7 +39,7 @@ namespace PRIDALIN
 			public AnimationMode mode;
 			public Vector3 from, to, axes;
 			public bool loop, begun;
-			public float wait, duration, elapsed;
+			public float start, duration;
 			public PRIDALINAnimationCurve curve;
 		}
 
@@ -47,7 +47,7 @@ namespace PRIDALIN
 		// whose component in `axes` is not 0 change; with `loop` it starts over each time it arrives.
 		public static void DoAnimate(this Transform t, Vector3 to, AnimationMode mode, bool loop, float delay, PRIDALINAnimationCurve curve, float duration, Vector3 axes)
 		{
-			Animation2DRunner.Get().moves.Add(new Move { t = t, to = to, mode = mode, loop = loop, wait = delay, curve = curve ?? new PRIDALINAnimationCurve(), duration = duration, axes = axes });
+			Animation2DRunner.Get().moves.Add(new Move { t = t, to = to, mode = mode, loop = loop, start = Time.time + delay, curve = curve ?? new PRIDALINAnimationCurve(), duration = duration, axes = axes });
 		}
 
 		public static void StopAndRemoveAllAnimations(Transform t)
@@ -104,15 +104,14 @@ namespace PRIDALIN
 			foreach (Animation2D.Move m in moves.ToArray())
 			{
 				if (m.t == null) { moves.Remove(m); continue; }
-				if (m.wait > 0) { m.wait -= Time.deltaTime; if (m.wait > 1e-4f) continue; }
+				if (Time.time < m.start - 1e-4f) continue;
 				if (!m.begun) { m.begun = true; m.from = Animation2D.Read(m.t, m.mode); }
-				else m.elapsed += Time.deltaTime;
-				float k = m.duration <= 0 ? 1 : Mathf.Clamp01(m.elapsed / m.duration);
+				float k = m.duration <= 0 ? 1 : Mathf.Clamp01((Time.time - m.start) / m.duration);
 				Vector3 v = Animation2D.Read(m.t, m.mode), e = Vector3.Lerp(m.from, m.to, m.curve.Evaluate(k));
 				for (int i = 0; i < 3; i++) if (m.axes[i] != 0) v[i] = k >= 1 ? m.to[i] : e[i];
 				Animation2D.Write(m.t, m.mode, v);
 				if (k < 1) continue;
-				if (m.loop) m.elapsed = 0; else moves.Remove(m);
+				if (m.loop) m.start = Time.time; else moves.Remove(m);
 			}
 		}
 	}
