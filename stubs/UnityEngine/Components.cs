@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
 
 		public static Camera main
 		{
@@ -135,7 +134,6 @@ namespace UnityEngine
 		}
 		public Material(string name) { this.name = name; }
 		public void SetFloat(string property, float value) { floats[property] = value; }
-		public float GetFloat(string property) { float v; return floats.TryGetValue(property, out v) ? v : 0; }
 	}
 
 	public class Renderer : Component

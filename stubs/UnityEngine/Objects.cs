@@ -156,13 +156,11 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.name == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.Runs(routine)); }
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time, -1)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time, repeatRate)); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.deltaTime; } }
 		public static float smoothDeltaTime { get { return Engine.deltaTime; } }
 		public static float time { get { return Engine.time; } }
-		public static int frameCount { get { return Engine.frame; } }
 	}
 
 	public static class Screen
@@ -26,7 +25,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && Engine.MouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.mouseUp; }
-		public static bool GetKey(KeyCode key) { return Engine.KeysHeld.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return Engine.keysUp.Contains(key); }
 	}
@@ -52,7 +50,6 @@ namespace UnityEngine
 	{
 		public static Color color;
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 
 	// Kept in memory for the run.
