@@ -229,15 +229,13 @@ public class HomeTests
 		Assert.Equal(SoundManager._Instance.Ambience_Garage, SoundManager._Instance.Airport_AmbientSounds.clip);
 
 		int interstitials = PRIDALINAdmanager.Instance.Interstitials;
-		StartCoroutineOn(ui, ui.Load_Level("screen"));
+		ui.StartCoroutine(ui.Load_Level("screen"));
 		World.Run(3.2f);
 		Assert.Equal("screen", Application.loadedLevelName);
 		Assert.True(ui.HomeButton.activeSelf);
 		Assert.True(PRIDALINAdmanager.Instance.Interstitials > interstitials);
 		Assert.Null(SoundManager._Instance.Airport_AmbientSounds.clip);
 	}
-
-	static void StartCoroutineOn(MonoBehaviour b, System.Collections.IEnumerator e) { b.StartCoroutine(e); }
 
 	[Fact]
 	public void LoadingHelpersLoadTheirScenes()
