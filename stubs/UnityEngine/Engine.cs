@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static readonly HashSet<long> touching = new HashSet<long>();
+		static readonly HashSet<(int, int)> touching = new HashSet<(int, int)>();
 		static List<GameObject> deferred;
 		internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 		static int pendingLoad = -1;
@@ -217,7 +217,7 @@ namespace UnityEngine
 			{
 				bool act = g.activeInHierarchy && !b.destroyed;
 				if (act && !b.awoken) { b.awoken = true; Call(b, "Awake", null, true); }
-				bool should = act && b.enabled && g.activeInHierarchy && !b.destroyed;
+				bool should = g.activeInHierarchy && b.enabled && !b.destroyed;
 				if (should && !b.on) { b.on = true; Call(b, "OnEnable", null, true); }
 				else if (!should && b.on) { b.on = false; Call(b, "OnDisable", null, true); }
 				if (!g.activeInHierarchy) StopCoroutines(b, c => true);
@@ -344,7 +344,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
-					long key = Math.Min(a.id, b.id) * 1000000L + Math.Max(a.id, b.id);
+					var key = (Math.Min(a.id, b.id), Math.Max(a.id, b.id));
 					if (!a.bounds.Intersects(b.bounds)) { touching.Remove(key); continue; }
 					if (!touching.Add(key)) continue;
 					a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
