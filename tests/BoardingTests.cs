@@ -110,10 +110,8 @@ public class BoardingTests
 		Assert.True(gate.Wall.activeSelf);
 		World.Run(2f);
 		Assert.True(GameObject.Find("Task_Completion").GetComponent<ParticleSystem>().isPlaying);
-		Assert.Equal(7, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
 		World.Run(7.2f);
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(7);
 	}
 
 	[Fact]

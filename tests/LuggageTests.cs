@@ -135,10 +135,8 @@ public class LuggageTests
 		Assert.False(AirportUI.Instance.SettingParent.activeSelf);
 		World.Run(4.1f);
 		Assert.True(GameObject.Find("FullScreenParticle").GetComponent<ParticleSystem>().isPlaying);
-		Assert.Equal(11, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
 		World.Run(8.1f);
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(11);
 
 		Door door = new GameObject("Door").AddComponent<Door>();
 		door.MyDoor = door.transform;

@@ -161,9 +161,7 @@ public class PlaneCheckTests
 		Assert.True(handler.FullScreenParticle.isPlaying);
 		Assert.False(AirportUI.Instance.SettingParent.activeSelf);
 		World.Run(5.2f);
-		Assert.Equal(6, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(6);
 	}
 
 	[Fact]

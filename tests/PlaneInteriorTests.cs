@@ -97,9 +97,7 @@ public class PlaneInteriorTests
 		World.Run(7.1f);
 		Assert.True(GameObject.Find("Task_Completion").GetComponent<ParticleSystem>().isPlaying);
 		World.Run(6.1f);
-		Assert.Equal(9, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(9);
 	}
 
 	[Fact]

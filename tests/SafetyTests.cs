@@ -93,9 +93,7 @@ public class SafetyTests
 		else { Jacket(false); Mask(true); }
 		World.Run(0.1f);
 		Assert.True(safety.FullScreenParticle.isPlaying);
-		Assert.Equal(10, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
 		World.Run(5.2f);
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(10);
 	}
 }

@@ -126,9 +126,7 @@ public class SecurityTests
 		Assert.False(AirportUI.Instance.SettingParent.activeSelf);
 		World.Run(1.6f);
 		Assert.True(GameObject.Find("FullScreenParticle").GetComponent<ParticleSystem>().isPlaying);
-		Assert.Equal(4, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
 		World.Run(6f);
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(4);
 	}
 }

@@ -104,8 +104,6 @@ public class TaxiTests
 		Assert.True(car.FullScreen_Particle.isPlaying);
 		Assert.False(AirportUI.Instance.SettingParent.activeSelf);
 		at(38.9f);
-		Assert.Equal(1, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(1);
 	}
 }

@@ -127,8 +127,6 @@ public class TelephoneTests
 		World.Run(2.1f);
 		Assert.True(pad.ScreenParticle.isPlaying);
 		World.Run(6f);
-		Assert.Equal(2, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(2);
 	}
 }

@@ -136,10 +136,8 @@ public class TicketTests
 		World.Run(26f);
 		Assert.Equal(check.FinalWalkingPositinAFTERcheck_part2.position, check.Characters[0].transform.position);
 		Assert.True(check.FullScreenParticle.isPlaying);
-		Assert.Equal(3, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
 		World.Run(5.5f);
-		Assert.Equal("screen", Application.loadedLevelName);
-		Assert.Empty(World.Errors);
+		World.BackOnScreen(3);
 	}
 
 	[Fact]

@@ -98,6 +98,14 @@ public static class World
 		Engine.Step();
 	}
 
+	// The end of a level: its button's number is stored, "screen" is back and nothing went wrong.
+	public static void BackOnScreen(int level)
+	{
+		Assert.Equal(level, PlayerPrefs.GetInt("LevelButtonMaterialNumber"));
+		Assert.Equal("screen", Application.loadedLevelName);
+		Assert.Empty(Errors);
+	}
+
 	public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
 	public static GameObject Make(string name, Vector3 position, Transform parent = null)
