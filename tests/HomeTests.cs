@@ -38,8 +38,7 @@ public class HomeTests
 	[Fact]
 	public void WithoutThePromotionTheHomeScreenGoesBackToTheStartUpSceneAndIsKeptAfterIt()
 	{
-		World.Start(Level("Taxi"));
-		Engine.Reset();
+		World.New();
 		Engine.AddScene("StartUp", HomeScenes.StartUp);
 		Engine.AddScene("screen", () => HomeScenes.Screen("Taxi"));
 		Engine.LoadScene(1);
@@ -49,6 +48,8 @@ public class HomeTests
 		World.Run(1.2f);
 		AirportUI ui = AirportUI.Instance;
 		Assert.Equal("screen", Application.loadedLevelName);
+		Assert.True(ui.SettingParent.activeSelf && ui.LanguageButton.activeSelf);
+		Assert.False(ui.HomeButton.activeSelf);
 		Application.LoadLevel("screen");
 		World.Run(0.1f);
 		Assert.Same(ui, AirportUI.Instance);

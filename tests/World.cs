@@ -24,18 +24,24 @@ public static class World
 	// levels are the scenes after "screen", each with what it holds; the level buttons start them in order.
 	public static void Start(params (string name, Action build)[] levels)
 	{
-		Engine.Reset();
-		Errors.Clear();
-		foreach (Type t in typeof(AirportUI).Assembly.GetTypes())
-			if (t.Namespace == null && !t.IsEnum)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		New();
 		string[] names = Array.ConvertAll(levels, l => l.name);
 		Engine.AddScene("StartUp", HomeScenes.StartUp);
 		Engine.AddScene("screen", () => HomeScenes.Screen(names));
 		foreach (var l in levels) Engine.AddScene(l.name, l.build);
 		Engine.LoadScene(0);
 		Engine.Run(1.2f);
+	}
+
+	// The world and the game's statics as a new run finds them, with no scene listed.
+	public static void New()
+	{
+		Engine.Reset();
+		Errors.Clear();
+		foreach (Type t in typeof(AirportUI).Assembly.GetTypes())
+			if (t.Namespace == null && !t.IsEnum)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 	}
 
 	// From the home screen, through Play and the level button, into the level.

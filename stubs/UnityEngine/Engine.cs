@@ -72,16 +72,17 @@ namespace UnityEngine
 			pendingLoad = index;
 		}
 
-		// Loads the scene now, as the player does on start-up.
+		// Loads the scene now, as the player does on start-up; OnLevelWasLoaded only after a scene before it.
 		public static void LoadScene(int index)
 		{
 			pendingLoad = -1;
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parent == null && !keep.Contains(g)) DestroyNow(g);
+			bool first = loadedLevel < 0;
 			loadedLevel = index;
 			Build(scenes[index].Value);
 			foreach (MonoBehaviour b in Behaviours(false))
-				if (b.gameObject.activeInHierarchy) Call(b, "OnLevelWasLoaded", index, true);
+				if (!first && b.gameObject.activeInHierarchy) Call(b, "OnLevelWasLoaded", index, true);
 		}
 
 		// Runs build with the objects' Awake and OnEnable held back until all it made is wired, as a scene loads.
