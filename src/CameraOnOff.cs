@@ -14,6 +14,7 @@ public class CameraOnOff : MonoBehaviour
 
 	private void Start()
 	{
+		CameraOnOff.cnt = 0;
 	}
 
 	private void Update()

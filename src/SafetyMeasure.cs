@@ -187,6 +187,7 @@ public class SafetyMeasure : MonoBehaviour {
 		SoundManager._Instance.PlayingFxSoundsWithoutForce (Fx_OxygenMask);
 		yield return new WaitForSeconds (4f);
 		AirhostessAnimator.SetBool ("Wear mask", false);
+		PRIDALIN.InputX.enabled = true;
 		yield return new WaitForSeconds (3f);
 
 		MissionEndParticle.Play ();

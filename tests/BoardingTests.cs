@@ -115,27 +115,34 @@ public class BoardingTests
 	}
 
 	[Fact]
-	public void TheCameraTriggerMovesTheCameraOnAndOffWithItsSound()
+	public void TheCameraTriggerMovesTheCameraOnAndOffWithItsSoundOnEachPlay()
 	{
 		World.Start(("Boarding gate", Build));
 		World.EnterLevel(1);
-		CameraOnOff trigger = World.Add<CameraOnOff>("CameraTrigger", new Vector3(0, 0, 20));
-		trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		AudioSource music = trigger.gameObject.AddComponent<AudioSource>();
-		music.clip = HomeScenes.Clip("music", 30);
-		trigger.Cam = Camera.main.transform;
-		trigger.Pos1 = World.Make("CamPos1", new Vector3(1, 2, 3)).transform;
-		trigger.Pos2 = World.Make("CamPos2", new Vector3(4, 5, 6)).transform;
-		GameObject walker = World.Add<BoxCollider>("Walker", new Vector3(0, 0, 18)).gameObject;
-		walker.transform.position = new Vector3(0, 0, 20);
-		World.Run(0.6f);
-		Assert.Equal(new Vector3(1, 2, 3), Camera.main.transform.localPosition);
-		Assert.True(music.isPlaying);
-		walker.transform.position = new Vector3(0, 0, 18);
-		World.Run(0.1f);
-		walker.transform.position = new Vector3(0, 0, 20);
-		World.Run(0.6f);
-		Assert.Equal(new Vector3(4, 5, 6), Camera.main.transform.localPosition);
-		Assert.False(music.isPlaying);
+		for (int play = 0; play < 2; play++)
+		{
+			CameraOnOff trigger = World.Add<CameraOnOff>("CameraTrigger", new Vector3(0, 0, 20));
+			trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			AudioSource music = trigger.gameObject.AddComponent<AudioSource>();
+			music.clip = HomeScenes.Clip("music", 30);
+			trigger.Cam = Camera.main.transform;
+			trigger.Pos1 = World.Make("CamPos1", new Vector3(1, 2, 3)).transform;
+			trigger.Pos2 = World.Make("CamPos2", new Vector3(4, 5, 6)).transform;
+			GameObject walker = World.Add<BoxCollider>("Walker", new Vector3(0, 0, 18)).gameObject;
+			walker.transform.position = new Vector3(0, 0, 20);
+			World.Run(0.6f);
+			Assert.Equal(new Vector3(1, 2, 3), Camera.main.transform.localPosition);
+			Assert.True(music.isPlaying);
+			walker.transform.position = new Vector3(0, 0, 18);
+			World.Run(0.1f);
+			walker.transform.position = new Vector3(0, 0, 20);
+			World.Run(0.6f);
+			Assert.Equal(new Vector3(4, 5, 6), Camera.main.transform.localPosition);
+			Assert.False(music.isPlaying);
+			World.Key(KeyCode.Escape);
+			World.Run(3f);
+			World.Tap("Level1");
+			World.Run(0.1f);
+		}
 	}
 }

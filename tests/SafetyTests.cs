@@ -56,6 +56,7 @@ public class SafetyTests
 		Assert.Equal(safety.Fx_OxygenMask, SoundManager._Instance.Fx_AudioSource.clip);
 		World.Run(7.1f);
 		Assert.True(safety.MissionEndParticle.isPlaying);
+		Assert.True(InputX.enabled);
 		World.Run(4f);
 		Assert.Equal(!jacketDone, safety.JacketButton.activeSelf);
 	}
