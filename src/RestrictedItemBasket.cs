@@ -16,10 +16,17 @@ public class RestrictedItemBasket : MonoBehaviour
 			ItemsInTray.Add(other.transform);
 			if (ItemsInTray.Count == items.childCount)
 			{
+				SecurityChekupStart.Instance.StopIndication(2);
 				SecurityChekupStart.Instance.CameraOnPos();
 				SecurityChekupStart.Instance.CharcterGoAfterSecurity(SecurityCharcter);
-				SecurityChekupStart.Instance.StartCoroutine("CharcterAnimation", SecurityChekupStart.Instance.nextCharcter());
+				// the next passenger once the camera's 3 s path back from the cabin is over
+				Invoke("NextCharcterAnimation", 3f);
 			}
 		}
+	}
+
+	void NextCharcterAnimation()
+	{
+		SecurityChekupStart.Instance.StartCoroutine("CharcterAnimation", SecurityChekupStart.Instance.nextCharcter());
 	}
 }

@@ -110,9 +110,17 @@ public class SecurityTests
 					Assert.Equal(c, level.currentchar);
 					World.Drag(item.gameObject, Camera.main.WorldToScreenPoint(tray.transform.position));
 				}
-				Assert.NotEqual(c, level.currentchar);
-				World.Run(4.5f);
+				World.Run(0.6f);
+				Assert.False(level.Indications[2].activeSelf);
+				Assert.True(World.RunUntil(() => level.currentchar != c, 3f));
+				Assert.Equal(level.MainCamDefpos.position, Camera.main.transform.position);
+				World.Run(1.2f);
 				Assert.False(passengers[2].activeSelf);
+				if (level.currentchar != 10)
+				{
+					World.Run(2.4f);
+					Assert.Equal(level.CameraAnimationPos.position, Camera.main.transform.position);
+				}
 			}
 			else
 			{
