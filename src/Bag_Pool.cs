@@ -81,7 +81,7 @@ public class Bag_Pool : MonoBehaviour {
 	{
 		
 		
-		InuseList.Remove(obj);
-		FreeList.Add(obj);
+		if(InuseList.Remove(obj))
+			FreeList.Add(obj);
 	}
 }

@@ -79,6 +79,7 @@ public class Belt_Bags : MonoBehaviour {
 		else if(BagRequest.CurrentRequest2==BagId && !BagRequest.row2ideal && Bag_Pool.DragRect2.Contains(PRIDALIN.InputX.mousePosition))
 		{
 			gameObject.layer = 0;
+			transform.GetChild(0).gameObject.layer = 0;
 			Vector3 Pos = BagRequest.Instance.CharBagsDefpos2[BagId].transform.position;
 			PRIDALIN.Animation2D.DoAnimate(this.transform,Pos, PRIDALIN.Animation2D.AnimationMode.Position, false, 0f, AC,1f,Vector3.one);
 			Vector3 Rot = BagRequest.Instance.CharBagsDefpos2[BagId].transform.eulerAngles;

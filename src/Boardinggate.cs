@@ -455,7 +455,7 @@ public class Boardinggate : MonoBehaviour
 				arrayList.Add(num);
 			}
 			num2++;
-			if (num2 > 10 * max)
+			if (arrayList.Count == max)
 			{
 				break;
 			}

@@ -230,7 +230,7 @@ public class CarAnimation : MonoBehaviour
 	private IEnumerator Mother_walkingAnimation()
 	{
 		yield return new WaitForSeconds( 12f );
-		float time1 = Vector3.Distance(char_mother.transform.position, DestinationPoint_3.position) / _charFatherNavmesh.speed;
+		float time1 = Vector3.Distance(char_mother.transform.position, DestinationPoint_3.position) / _charMotherNavmesh.speed;
 		yield return new WaitForSeconds( 1f );
 		mother_controller.SetBool("IsIdle", false);
 		mother_controller.SetBool("IsWalk", true);

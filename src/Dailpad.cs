@@ -85,7 +85,7 @@ public class Dailpad : MonoBehaviour {
         {
             Vector3 temp = CoinGeneral.position;
             temp.z = CoinCollectorBounds.center.z;
-            CoinGeneral_Bounds.center = CoinGeneral.position;
+            CoinGeneral_Bounds.center = temp;
         }
 
         if(CoinGeneral_Bounds.Intersects(CoinCollectorBounds) && !coinRoutine)

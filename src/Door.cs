@@ -19,7 +19,7 @@ public class Door : MonoBehaviour {
 	{
 		MeOpen=false;
 		PRIDALIN.Animation2D.DoAnimate(MyDoor,AngleToRotateClose, PRIDALIN.Animation2D.AnimationMode.LocalEulerAngles, false, Dealy, ac,SpeedClose,new Vector3(0f,1f,0f));
-		Invoke("StopDoorAnimation",Dealy+SpeedOpen+.5f);
+		Invoke("StopDoorAnimation",Dealy+SpeedClose+.5f);
 	}
 	void StopDoorAnimation()
 	{

@@ -24,8 +24,11 @@ public class DragOxygenMask : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z);
-		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
-		base.transform.position = position2;
+		if (InputX.enabled)
+		{
+			Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z);
+			Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
+			base.transform.position = position2;
+		}
 	}
 }

@@ -41,7 +41,7 @@ public class OilSpillRemover : MonoBehaviour
 	{
 		_Distance = Vector3.Distance (SpilledOil.position, this.transform.position);
 		current = this.transform.position;
-		if (_Distance < 2.5f && last != current) {
+		if (_Distance < 2.5f && last != current && OilMat.color.a > 0.0f) {
 			StartCoroutine (AlphaReduction ());
 		}
 	}
@@ -55,7 +55,7 @@ public class OilSpillRemover : MonoBehaviour
 		SoundManager._Instance.PlayingFxSoundsWithoutForce (Fx_OilRemover);
 		last = current;
 		if (OilMat.color.a <= 0.0f) {
-			StopCoroutine (AlphaReduction ());
+			StopAllCoroutines ();
 			StartCoroutine (SwitchItOff ());
 		}
 	}

@@ -34,7 +34,7 @@ public class RestoreAllMeshes : MonoBehaviour
 		{
 			Transform transform = AllChilds[i];
 			string name = transform.name;
-			Mesh sharedMesh = Source.FindChild(name).GetComponent<MeshFilter>().sharedMesh;
+			Mesh sharedMesh = System.Array.Find(Source.GetComponentsInChildren<MeshFilter>(), m => m.name == name).sharedMesh;
 			transform.GetComponent<MeshFilter>().sharedMesh = sharedMesh;
 		}
 	}

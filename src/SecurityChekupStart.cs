@@ -527,7 +527,7 @@ public class SecurityChekupStart : MonoBehaviour
 
             count = count + 1;
 
-        } while (count <= 10 * max);
+        } while (lstNumbers.Count < max);
 
         return lstNumbers;
 

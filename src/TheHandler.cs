@@ -123,7 +123,7 @@ public class TheHandler : MonoBehaviour
 	{
 		PRIDALIN.InputX.enabled = false;
 		ToolCompletionParticle.Play ();
-		SoundManager._Instance.PlayingFxSoundsWithoutForce (vocal_veryGood);
+		SoundManager._Instance.PlayingFxSoundsWithForce (vocal_veryGood);
 		SoundManager._Instance.PlayExtraForceWithoutForce (Fx_smallParticle [UnityEngine.Random.Range (0, 2)]);
 		yield return new WaitForSeconds (3);
 		TransitionQuadMat.DOFade (1, 2);

@@ -96,11 +96,11 @@ public class WalkingAnimation : MonoBehaviour
         FatherController.SetBool("IsWalk", true);
         yield return new WaitForSeconds(1.0f);
         //Time calculation for going to target position
-        float FatherWalkingTime = Vector3.Distance(father_transform.position, GeneralWalkingDestination.position) / FatherController.speed;
+        float FatherWalkingTime = Vector3.Distance(father_transform.position, GeneralWalkingDestination.position) / FatherNavMeshAgent.speed;
         FatherNavMeshAgent.SetDestination(GeneralWalkingDestination.position);
         StartCoroutine(MotherWalkingAnimationRoutine());
         yield return new WaitForSeconds(FatherWalkingTime + 3.0f);
-        float time2 = Vector3.Distance(father_transform.position, FatherWalkingDestination.position) / FatherController.speed;
+        float time2 = Vector3.Distance(father_transform.position, FatherWalkingDestination.position) / FatherNavMeshAgent.speed;
         FatherNavMeshAgent.SetDestination(FatherWalkingDestination.position);
         //Time calculation end for next animation wait time
         yield return new WaitForSeconds(time2 + 3.0f);

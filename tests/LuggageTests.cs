@@ -116,6 +116,8 @@ public class LuggageTests
 				Assert.Contains(sound.Extra_AudioSource.clip, request.WrongAppriciation);
 				World.Run(0.6f);
 				Assert.Equal(new Vector3(2, 0.5f, -1), bag.transform.localPosition);
+				World.Drag(bag.gameObject, Centre(area));
+				Assert.Single(pool.FreeList, b => b == bag.gameObject);
 				Assert.True(World.RunUntil(() => (bag = OnBelt(b => true)) != null, 30f));
 				World.Drag(bag.gameObject, Camera.main.WorldToScreenPoint(new Vector3(4, 4, 0)));
 				Assert.Equal(new Vector3(-4, 1, 0), bag.transform.position);

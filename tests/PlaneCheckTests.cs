@@ -101,16 +101,19 @@ public class PlaneCheckTests
 		Engine.Step();
 		Vector3 left = Camera.main.WorldToScreenPoint(new Vector3(-0.5f, 2.18f, 0)), right = Camera.main.WorldToScreenPoint(new Vector3(1, 2.18f, 0));
 		float alpha = 1;
-		for (int f = 0; handler.Oil_Mat.color.a > 0 && f < 400; f++)
+		for (int f = 0, swept = 0; swept < 30 && f < 400; f++)
 		{
 			Engine.MousePosition = Vector3.Lerp(left, right, Mathf.Abs(f % 30 - 15) / 15f);
 			Engine.Step();
 			Assert.True(handler.Oil_Mat.color.a <= alpha);
 			alpha = handler.Oil_Mat.color.a;
+			if (alpha <= 0) swept++;
 		}
 		Engine.MouseHeld = false;
+		Assert.True(World.RunUntil(() => handler.ToolCompletionParticle.isPlaying, 2f));
+		handler.ToolCompletionParticle.Stop();
 		World.Run(2.6f);
-		Assert.True(handler.SweepingComplete && handler.ToolCompletionParticle.isPlaying);
+		Assert.True(handler.SweepingComplete && !handler.ToolCompletionParticle.isPlaying);
 		Assert.Equal(new Vector3(1, 2.18f, 0), broom.transform.position);
 		Assert.Equal(Grey, handler.OilSpillerButton.GetComponent<Renderer>().material.color);
 

@@ -129,9 +129,10 @@ public class SharedScriptTests
 			restore.Source = World.Make("Source", Vector3.zero).transform;
 			restore.Destination = World.Make("Destination", Vector3.zero).transform;
 			Transform group = World.Make("Group", Vector3.zero, restore.Destination).transform;
+			Transform sourceGroup = World.Make("Group", Vector3.zero, restore.Source).transform;
 			foreach (string n in new[] { "Seat", "Wing" })
 			{
-				World.Add<MeshFilter>(n, Vector3.zero, restore.Source).sharedMesh = new Mesh { name = n + " mesh" };
+				World.Add<MeshFilter>(n, Vector3.zero, n == "Seat" ? restore.Source : sourceGroup).sharedMesh = new Mesh { name = n + " mesh" };
 				World.Add<MeshFilter>(n, Vector3.zero, n == "Seat" ? restore.Destination : group).gameObject.AddComponent<MeshRenderer>();
 			}
 			text = World.Add<TextMesh>("Text", Vector3.zero);

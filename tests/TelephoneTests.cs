@@ -47,7 +47,7 @@ public class TelephoneTests
 			pad.random_number_textmesh[i] = World.Add<TextMesh>("Digit" + i, Vector3.zero);
 			pad.random_number_textmesh[i].gameObject.SetActive(false);
 		}
-		pad.CoinCollector = World.Add<BoxCollider>("CoinSlot", new Vector3(1.08f, 0.9f, 3.1f)).transform;
+		pad.CoinCollector = World.Add<BoxCollider>("CoinSlot", new Vector3(1.08f, 0.9f, 3.2f)).transform;
 		pad.CoinCollector.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.05f, 0.1f);
 		pad.CoinDestination = World.Make("CoinBox", new Vector3(1.08f, 0.7f, 3.2f)).transform;
 		pad.PaperWithNumber = World.Make("Paper", new Vector3(1.08f, 0.5f, 3.14f)).transform;

@@ -119,6 +119,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return owner.transform.AllInChildren<T>().ToArray(); }
 		public void SendMessage(string method) { owner.SendMessage(method); }
 		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 		public bool CompareTag(string t) { return owner.tag == t; }
@@ -156,6 +157,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.name == methodName); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.Runs(routine)); }
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time, -1)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time, repeatRate)); }
@@ -245,6 +247,11 @@ namespace UnityEngine
 				if (found != null) return found;
 			}
 			return default(T);
+		}
+		internal IEnumerable<T> AllInChildren<T>()
+		{
+			if (!gameObject.activeInHierarchy) return Enumerable.Empty<T>();
+			return gameObject.GetComponents<T>().Concat(children.SelectMany(c => c.AllInChildren<T>()));
 		}
 
 		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
