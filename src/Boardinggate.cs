@@ -109,15 +109,15 @@ public class Boardinggate : MonoBehaviour
 		SoundManager._Instance.PlayVocalForceWithoutForce(DSound.Instance.StartVocalNewBardinggate);
 		if (PlayerPrefs.HasKey("LevelNumber"))
 		{
-			int @int = PlayerPrefs.GetInt("LevelNumber");
-			if (@int <= 7)
+			int temp = PlayerPrefs.GetInt("LevelNumber");
+			if (temp <= 7)
 			{
 				PlayerPrefs.SetInt("LevelNumber", 7);
 				PlayerPrefs.Save();
 			}
 			else
 			{
-				PlayerPrefs.SetInt("LevelNumber", @int);
+				PlayerPrefs.SetInt("LevelNumber", temp);
 				PlayerPrefs.Save();
 			}
 		}
@@ -134,10 +134,9 @@ public class Boardinggate : MonoBehaviour
 		{
 			return;
 		}
-		int num = this.indexarray[this.charindex];
-		this.currentchar = num;
-		this.Charcters[num].SetActive(true);
-		this.ID = this.Charcters[num].GetComponent<CharacterClick>().ID;
+		this.currentchar = this.indexarray[this.charindex];
+		this.Charcters[this.currentchar].SetActive(true);
+		this.ID = this.Charcters[this.currentchar].GetComponent<CharacterClick>().ID;
 		if (this.ID == MyIdentity.Father)
 		{
 			base.StartCoroutine(this.StartUp(this.FatherAnimator, this.Father, this.FatherNavMeshAgent));
@@ -442,27 +441,25 @@ public class Boardinggate : MonoBehaviour
 
 	public static int[] RandomNumbers(int max)
 	{
-		ArrayList arrayList = new ArrayList();
-		System.Random random = new System.Random();
-		int num = random.Next(1, max + 1);
-		arrayList.Add(num);
-		int num2 = 0;
+		ArrayList lstNumbers = new ArrayList();
+		System.Random RNum = new System.Random();
+		int num = RNum.Next(1, max + 1);
+		lstNumbers.Add(num);
 		while (true)
 		{
-			num = random.Next(1, max + 1);
-			if (!arrayList.Contains(num))
+			num = RNum.Next(1, max + 1);
+			if (!lstNumbers.Contains(num))
 			{
-				arrayList.Add(num);
+				lstNumbers.Add(num);
 			}
-			num2++;
-			if (arrayList.Count == max)
+			if (lstNumbers.Count == max)
 			{
 				break;
 			}
 		}
-		int[] array = new int[arrayList.Count + 1];
-		arrayList.CopyTo(array);
-		return array;
+		int[] numbers = new int[lstNumbers.Count + 1];
+		lstNumbers.CopyTo(numbers);
+		return numbers;
 	}
 
 	private IEnumerator BoardingPassAnimation()
@@ -504,8 +501,8 @@ public class Boardinggate : MonoBehaviour
 		GameObject.Find("Task_Completion").GetComponent<ParticleSystem>().Play();
 		if (PlayerPrefs.HasKey("LevelButtonMaterialNumber"))
 		{
-			int num = PlayerPrefs.GetInt("LevelButtonMaterialNumber");
-			if (num <= AirportUI.Instance.LevelNumberManager)
+			int temp = PlayerPrefs.GetInt("LevelButtonMaterialNumber");
+			if (temp <= AirportUI.Instance.LevelNumberManager)
 			{
 				PlayerPrefs.SetInt("LevelButtonMaterialNumber", AirportUI.Instance.LevelNumberManager);
 				PlayerPrefs.Save();

@@ -98,15 +98,15 @@ public class CarAnimation : MonoBehaviour
 		
 		if (PlayerPrefs.HasKey("LevelNumber"))
 		{
-			int num = PlayerPrefs.GetInt("LevelNumber");
-			if (num <= 1)
+			int temp = PlayerPrefs.GetInt("LevelNumber");
+			if (temp <= 1)
 			{
 				PlayerPrefs.SetInt("LevelNumber", 1);
 				PlayerPrefs.Save();
 			}
-			else if (num > 1)
+			else if (temp > 1)
 			{
-				PlayerPrefs.SetInt("LevelNumber", num);
+				PlayerPrefs.SetInt("LevelNumber", temp);
 				PlayerPrefs.Save();
 			}
 		}
