@@ -22,8 +22,8 @@ public class DragBroom : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, this.screenPoint.z);
-		Vector3 vector = Camera.main.ScreenToWorldPoint(position) + this.offset;
-		base.transform.position = new Vector3(vector.x, 2.18f, vector.z);
+		Vector3 curScreenPoint = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, this.screenPoint.z);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + this.offset;
+		base.transform.position = new Vector3(curPosition.x, 2.18f, curPosition.z);
 	}
 }

@@ -26,9 +26,9 @@ public class DragOxygenMask : MonoBehaviour
 	{
 		if (InputX.enabled)
 		{
-			Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z);
-			Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
-			base.transform.position = position2;
+			Vector3 curScreenPoint = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, screenPoint.z);
+			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+			base.transform.position = curPosition;
 		}
 	}
 }

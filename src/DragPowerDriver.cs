@@ -25,8 +25,8 @@ public class DragPowerDriver : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		Vector3 position = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, this.screenPoint.z);
-		Vector3 vector = Camera.main.ScreenToWorldPoint(position) + this.offset;
-		base.transform.position = vector;
+		Vector3 curScreenPoint = new Vector3(InputX.mousePosition.x, InputX.mousePosition.y, this.screenPoint.z);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + this.offset;
+		base.transform.position = curPosition;
 	}
 }
