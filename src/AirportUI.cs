@@ -87,7 +87,7 @@ public class AirportUI : MonoBehaviour
 
 	void Awake()
 	{
-		if(( bool) PRIDALIN.Promotion.PRIDALINPromotion.Instance == false)
+		if (!PRIDALIN.Promotion.PRIDALINPromotion.Instance)
 		{
 			Application.LoadLevel(0);
 			return;

@@ -32,10 +32,9 @@ public class RestoreAllMeshes : MonoBehaviour
 		BuildRendererChildsList(Destination);
 		for (int i = 0; i < AllChilds.Count; i++)
 		{
-			Transform transform = AllChilds[i];
-			string name = transform.name;
-			Mesh sharedMesh = System.Array.Find(Source.GetComponentsInChildren<MeshFilter>(), m => m.name == name).sharedMesh;
-			transform.GetComponent<MeshFilter>().sharedMesh = sharedMesh;
+			Transform child = AllChilds[i];
+			Mesh sharedMesh = System.Array.Find(Source.GetComponentsInChildren<MeshFilter>(), m => m.name == child.name).sharedMesh;
+			child.GetComponent<MeshFilter>().sharedMesh = sharedMesh;
 		}
 	}
 
@@ -45,7 +44,7 @@ public class RestoreAllMeshes : MonoBehaviour
 		for (int i = 0; i < childCount; i++)
 		{
 			Transform child = parent.GetChild(i);
-			if ((bool)child.GetComponent<Renderer>())
+			if (child.GetComponent<Renderer>())
 			{
 				AllChilds.Add(child);
 			}
