@@ -72,15 +72,9 @@ public class BagRequest : MonoBehaviour
 		D1.OpenDoor();
 		D2.OpenDoor();
 		row2ideal=row1ideal=true;
-		RandomArray=new int[6];
 		RandomArray=Boardinggate.RandomNumbers(6);
 	
 		
-		int i=0;
-		while(i<RandomArray.Length)
-		{
-			i++;
-		}
 		NextBagRequest(1);
 		yield return new WaitForSeconds(2f);
 		yield return new WaitForSeconds(5f);

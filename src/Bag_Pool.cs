@@ -34,8 +34,7 @@ public class Bag_Pool : MonoBehaviour {
 		DragRect2 = PRIDALIN.ScreenX.FindRectFromQuad(RectTrans2,Cam2D);
 		FreeList = new List<GameObject>();
 		InuseList = new List<GameObject>();
-		int[] m = new int[18];
-		m = Boardinggate.RandomNumbers(18);
+		int[] m = Boardinggate.RandomNumbers(18);
 		Bags = new GameObject[20];
 		for(int i =0 ; i < 18 ; i ++)
 		{
@@ -58,7 +57,6 @@ public class Bag_Pool : MonoBehaviour {
 	/// <returns>The moving start.</returns>
 	IEnumerator BagMovingStart()
 	{
-		int i=0;
 		while(true)
 		{
 			
@@ -73,7 +71,6 @@ public class Bag_Pool : MonoBehaviour {
 			G.GetComponent<Belt_Bags>().ACZ = ACZ;
 		
 			G.GetComponent<Belt_Bags>().Move_From_Pool();
-			i++;
 			yield return new WaitForSeconds(2f);
 		}
 	}

@@ -512,8 +512,6 @@ public class SecurityChekupStart : MonoBehaviour
         int num = RNum.Next(1, max + 1);
         lstNumbers.Add(num);
 
-        int count = 0;
-
         do
         {
             num = RNum.Next(1, max + 1);
@@ -524,8 +522,6 @@ public class SecurityChekupStart : MonoBehaviour
                 lstNumbers.Add(num);
 
             }
-
-            count = count + 1;
 
         } while (lstNumbers.Count < max);
 
