@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class qwe : MonoBehaviour
+public class PetrolTankRotator : MonoBehaviour
 {
 	public float speed;
 	public bool PetrolTankFull;

@@ -76,7 +76,7 @@ public class PlaneCheckTests
 		handler.Sweeper_indication = World.Make("SweeperIndication", Vector3.zero);
 		handler.ToolCompletionParticle = World.Add<ParticleSystem>("ToolParticle", Vector3.zero);
 		handler.FullScreenParticle = World.Add<ParticleSystem>("FullScreen", Vector3.zero);
-		World.Add<qwe>("FuelGauge", Vector3.zero).speed = 5;
+		World.Add<PetrolTankRotator>("FuelGauge", Vector3.zero).speed = 5;
 	}
 
 	static Color Grey = new Color(1, 1, 1, 0.5f);
@@ -172,7 +172,7 @@ public class PlaneCheckTests
 	{
 		World.Start(("cleaning Area", Build));
 		World.EnterLevel(1);
-		qwe gauge = World.Find<qwe>("FuelGauge");
+		PetrolTankRotator gauge = World.Find<PetrolTankRotator>("FuelGauge");
 		World.Run(0.5f);
 		Assert.Equal(0f, gauge.transform.localEulerAngles.z);
 		gauge.PetrolTankFull = true;
